@@ -1,0 +1,10 @@
+using System;
+
+namespace MencoderCyrorioShell
+{
+    public class Script
+    {
+        public String Name;
+        public String Script_code;
+    }
+}
