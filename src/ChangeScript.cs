@@ -33,7 +33,7 @@ namespace MencoderCyrorioShell
             ((Mencoder_Script_Runner)this.Owner).BatchFiles.Items[((Mencoder_Script_Runner)this.Owner).BatchFiles.FocusedItem.Index].SubItems[1].Text = txt_ScriptName.Text;
             ((Mencoder_Script_Runner)this.Owner).BatchFiles.Items[((Mencoder_Script_Runner)this.Owner).BatchFiles.FocusedItem.Index].SubItems[2].Text = txt_Script.Text;
             ((Mencoder_Script_Runner)this.Owner).BatchFiles.Items[((Mencoder_Script_Runner)this.Owner).BatchFiles.FocusedItem.Index].SubItems[3].Text = txt_FilePath.Text;
-            this.Dispose();
+            this.Close();
         }
         private System.ComponentModel.IContainer components;
         protected override void Dispose(bool disposing)

@@ -38,6 +38,18 @@ namespace MencoderCyrorioShell
             }
         }
 
+        private void BatchFiles_DoubleClick(object sender, EventArgs e)
+        {
+            using (ChangeScript change = new ChangeScript())
+            {
+                change.txt_FileName.Text = this.BatchFiles.FocusedItem.SubItems[0].Text;
+                change.txt_ScriptName.Text = this.BatchFiles.FocusedItem.SubItems[1].Text;
+                change.txt_Script.Text = this.BatchFiles.FocusedItem.SubItems[2].Text;
+                change.txt_FilePath.Text = this.BatchFiles.FocusedItem.SubItems[3].Text;
+                change.ShowDialog(this);
+            }
+        }
+
         private System.ComponentModel.IContainer components;
         protected override void Dispose(bool disposing)
         {
@@ -73,6 +85,7 @@ namespace MencoderCyrorioShell
             this.BatchFiles.TabIndex = 0;
             this.BatchFiles.UseCompatibleStateImageBehavior = false;
             this.BatchFiles.View = System.Windows.Forms.View.Details;
+            this.BatchFiles.DoubleClick += new System.EventHandler(this.BatchFiles_DoubleClick);
             // 
             // col_FileName
             // 

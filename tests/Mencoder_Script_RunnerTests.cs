@@ -37,5 +37,87 @@ namespace MencoderCyrorioShell.Tests
                 Assert.Equal(new[] { "clip", "clip", "clip", "clip" }, form.BatchFiles.Items.Cast<ListViewItem>().Select(r => r.SubItems[0].Text));
             }
         }
+
+        // Double-clicks the focused row and, once its ChangeScript is up, hands it to act.
+        static void OpenFocusedRow(Mencoder_Script_Runner form, Action<ChangeScript> act)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                ChangeScript change = Application.OpenForms.OfType<ChangeScript>().FirstOrDefault();
+                if (change == null) { return; }
+                timer.Stop();
+                try { act(change); }
+                finally { if (change.Visible) { change.Close(); } }
+            };
+            timer.Start();
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.BatchFiles, new object[] { EventArgs.Empty });
+            timer.Dispose();
+        }
+
+        static void PickAndOk(ChangeScript change, int preset)
+        {
+            ComboBox combo = (ComboBox)change.Controls["comboBox1"];
+            if (preset >= 0)
+            {
+                combo.SelectedIndex = preset;
+                typeof(ComboBox).GetMethod("OnDropDownClosed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
+            }
+            ((Button)change.Controls["Ok"]).PerformClick();
+        }
+
+        [Fact]
+        public void Picked_preset_and_new_name_go_back_into_the_focused_row_only()
+        {
+            using (Mencoder_Script_Runner form = Started())
+            {
+                form.AddFilesToBatch(new[] { @"C:\v\one.avi", @"C:\v\two.avi" });
+                form.BatchFiles.FocusedItem = form.BatchFiles.Items[1];
+                String[] opened = null;
+                OpenFocusedRow(form, change =>
+                {
+                    opened = new[] { change.txt_FileName.Text, change.txt_ScriptName.Text, change.txt_Script.Text, change.txt_FilePath.Text };
+                    change.txt_FileName.Text = "renamed";
+                    PickAndOk(change, 1);
+                });
+                Assert.Equal(new[] { "two", "", "", @"C:\v\two.avi" }, opened);
+                Assert.Equal(new[] { "renamed", "Copy", "-ovc copy -oac copy", @"C:\v\two.avi" }, Row(form, 1));
+                Assert.Equal(new[] { "one", "", "", @"C:\v\one.avi" }, Row(form, 0));
+                Assert.True(form.Enabled);
+            }
+        }
+
+        [Fact]
+        public void Blank_setting_lists_no_preset_and_Ok_writes_the_boxes_back()
+        {
+            String saved = Properties.Settings.Default.Scripts;
+            Properties.Settings.Default.Scripts = "";
+            try
+            {
+                using (Mencoder_Script_Runner form = Started())
+                {
+                    form.AddFilesToBatch(new[] { @"C:\v\one.avi" });
+                    form.BatchFiles.Items[0].SubItems[1].Text = "MPEG-4";
+                    form.BatchFiles.FocusedItem = form.BatchFiles.Items[0];
+                    ComboBox combo = null;
+                    OpenFocusedRow(form, change =>
+                    {
+                        combo = (ComboBox)change.Controls["comboBox1"];
+                        Assert.Empty(combo.Items);
+                        Assert.Equal("", combo.Text);
+                        change.txt_Script.Text = "-ovc copy";
+                        PickAndOk(change, -1);
+                    });
+                    Assert.NotNull(combo);
+                    Assert.Equal(new[] { "one", "MPEG-4", "-ovc copy", @"C:\v\one.avi" }, Row(form, 0));
+                }
+            }
+            finally { Properties.Settings.Default.Scripts = saved; }
+        }
+
+        static String[] Row(Mencoder_Script_Runner form, int index)
+        {
+            return form.BatchFiles.Items[index].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray();
+        }
     }
 }
