@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace MencoderCyrorioShell
@@ -14,6 +16,7 @@ namespace MencoderCyrorioShell
         private System.Windows.Forms.ColumnHeader col_Script;
         private System.Windows.Forms.ColumnHeader col_FilePath;
         private System.Windows.Forms.Button AddFiles;
+        private System.Windows.Forms.Button Run;
         public List<Script> scripts_arr = new List<Script>();
 
         public Mencoder_Script_Runner()
@@ -50,6 +53,22 @@ namespace MencoderCyrorioShell
             }
         }
 
+        /// <summary>
+        /// Runs mencoder over each row in order, writing the row's file name plus ".avi" in the
+        /// input's folder, and waits for each run to end before the next.
+        /// </summary>
+        private void Run_Click(object sender, EventArgs e)
+        {
+            foreach (ListViewItem row in this.BatchFiles.Items)
+            {
+                Item_To_Encode item = new Item_To_Encode(row.SubItems[0].Text, row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[3].Text);
+                String output = Path.Combine(Path.GetDirectoryName(item.getFilePath()), item.getfileName_MissingExtension() + ".avi");
+                ProcessStartInfo start = new ProcessStartInfo("mencoder", "\"" + item.getFilePath() + "\" " + item.getScript() + " -o \"" + output + "\"");
+                start.UseShellExecute = false;
+                using (Process mencoder = Process.Start(start)) { mencoder.WaitForExit(); }
+            }
+        }
+
         private System.ComponentModel.IContainer components;
         protected override void Dispose(bool disposing)
         {
@@ -67,6 +86,7 @@ namespace MencoderCyrorioShell
             this.col_Script = new System.Windows.Forms.ColumnHeader();
             this.col_FilePath = new System.Windows.Forms.ColumnHeader();
             this.AddFiles = new System.Windows.Forms.Button();
+            this.Run = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // BatchFiles
@@ -118,11 +138,23 @@ namespace MencoderCyrorioShell
             this.AddFiles.UseVisualStyleBackColor = true;
             this.AddFiles.Click += new System.EventHandler(this.AddFiles_Click);
             // 
+            // Run
+            // 
+            this.Run.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+            this.Run.Location = new System.Drawing.Point(653, 256);
+            this.Run.Name = "Run";
+            this.Run.Size = new System.Drawing.Size(82, 24);
+            this.Run.TabIndex = 2;
+            this.Run.Text = "Run";
+            this.Run.UseVisualStyleBackColor = true;
+            this.Run.Click += new System.EventHandler(this.Run_Click);
+            // 
             // Mencoder_Script_Runner
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(747, 292);
+            this.Controls.Add(this.Run);
             this.Controls.Add(this.AddFiles);
             this.Controls.Add(this.BatchFiles);
             this.Name = "Mencoder_Script_Runner";

@@ -115,6 +115,36 @@ namespace MencoderCyrorioShell.Tests
             finally { Properties.Settings.Default.Scripts = saved; }
         }
 
+        [Fact]
+        public void Run_encodes_each_row_into_its_named_avi_beside_the_input()
+        {
+            String folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (Mencoder_Script_Runner form = Started())
+                {
+                    String[] names = { "first", "second" };
+                    foreach (String name in names)
+                    {
+                        String input = Path.Combine(folder, name + "_input.yuv");
+                        File.WriteAllBytes(input, new byte[0]);
+                        form.AddFilesToBatch(new[] { input });
+                        ListViewItem row = form.BatchFiles.Items[form.BatchFiles.Items.Count - 1];
+                        row.SubItems[0].Text = name;
+                        row.SubItems[2].Text = "-demuxer rawvideo -rawvideo w=32:h=32 -ovc lavc -nosound";
+                    }
+                    ((Button)form.Controls["Run"]).PerformClick();
+                    foreach (String name in names)
+                    {
+                        FileInfo output = new FileInfo(Path.Combine(folder, name + ".avi"));
+                        Assert.True(output.Exists && output.Length > 0, output.FullName);
+                    }
+                }
+            }
+            finally { Directory.Delete(folder, true); }
+        }
+
         static String[] Row(Mencoder_Script_Runner form, int index)
         {
             return form.BatchFiles.Items[index].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray();
