@@ -32,8 +32,7 @@ namespace MencoderCyrorioShell.Tests
             using (Mencoder_Script_Runner form = Started())
             {
                 form.AddFilesToBatch(new[] { @"C:\v\clip.avi", @"C:\my.v\clip", "clip", "clip.avi" });
-                ListViewItem.ListViewSubItemCollection first = form.BatchFiles.Items[0].SubItems;
-                Assert.Equal(new[] { "clip", "", "", @"C:\v\clip.avi" }, first.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text));
+                Assert.Equal(new[] { "clip", "", "", @"C:\v\clip.avi" }, Row(form, 0));
                 Assert.Equal(new[] { "clip", "clip", "clip", "clip" }, form.BatchFiles.Items.Cast<ListViewItem>().Select(r => r.SubItems[0].Text));
             }
         }
@@ -55,17 +54,6 @@ namespace MencoderCyrorioShell.Tests
             timer.Dispose();
         }
 
-        static void PickAndOk(ChangeScript change, int preset)
-        {
-            ComboBox combo = (ComboBox)change.Controls["comboBox1"];
-            if (preset >= 0)
-            {
-                combo.SelectedIndex = preset;
-                typeof(ComboBox).GetMethod("OnDropDownClosed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
-            }
-            ((Button)change.Controls["Ok"]).PerformClick();
-        }
-
         [Fact]
         public void Picked_preset_and_new_name_go_back_into_the_focused_row_only()
         {
@@ -78,7 +66,10 @@ namespace MencoderCyrorioShell.Tests
                 {
                     opened = new[] { change.txt_FileName.Text, change.txt_ScriptName.Text, change.txt_Script.Text, change.txt_FilePath.Text };
                     change.txt_FileName.Text = "renamed";
-                    PickAndOk(change, 1);
+                    ComboBox combo = (ComboBox)change.Controls["comboBox1"];
+                    combo.SelectedIndex = 1;
+                    typeof(ComboBox).GetMethod("OnDropDownClosed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
+                    ((Button)change.Controls["Ok"]).PerformClick();
                 });
                 Assert.Equal(new[] { "two", "", "", @"C:\v\two.avi" }, opened);
                 Assert.Equal(new[] { "renamed", "Copy", "-ovc copy -oac copy", @"C:\v\two.avi" }, Row(form, 1));
@@ -106,7 +97,7 @@ namespace MencoderCyrorioShell.Tests
                         Assert.Empty(combo.Items);
                         Assert.Equal("", combo.Text);
                         change.txt_Script.Text = "-ovc copy";
-                        PickAndOk(change, -1);
+                        ((Button)change.Controls["Ok"]).PerformClick();
                     });
                     Assert.NotNull(combo);
                     Assert.Equal(new[] { "one", "MPEG-4", "-ovc copy", @"C:\v\one.avi" }, Row(form, 0));
