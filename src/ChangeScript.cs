@@ -205,9 +205,11 @@ namespace MencoderCyrorioShell
                 // Reuses the same array for the inner separator, which is safe because the outer
                 // split already ran.
                 split[0] = "||";
-                s.Name = str.Split(split, StringSplitOptions.RemoveEmptyEntries)[0].ToString();
-                // An entry without "||" or with empty code has no second part and throws here.
-                s.Script_code = str.Split(split, StringSplitOptions.RemoveEmptyEntries)[1].ToString();
+                // Empty parts are kept, so an empty name or code stays in its place; an entry
+                // without "||" has no code part and gets empty code.
+                String[] parts = str.Split(split, StringSplitOptions.None);
+                s.Name = parts[0].ToString();
+                s.Script_code = parts.Length > 1 ? parts[1].ToString() : "";
                 this.comboBox1.Items.Add(s.Name);
                 index++;
             }

@@ -169,10 +169,10 @@ namespace MencoderCyrorioShell
             // code joined by "||".
             foreach (String str in Properties.Settings.Default.Scripts.Split(new String[] { "|||" }, StringSplitOptions.RemoveEmptyEntries))
             {
-                String[] parts = str.Split(new String[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
+                String[] parts = str.Split(new String[] { "||" }, StringSplitOptions.None);
                 Script s = new Script();
                 s.Name = parts[0];
-                s.Script_code = parts[1];
+                s.Script_code = parts.Length > 1 ? parts[1] : "";
                 this.scripts_arr.Add(s);
             }
         }

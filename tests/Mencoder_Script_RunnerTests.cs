@@ -107,6 +107,27 @@ namespace MencoderCyrorioShell.Tests
         }
 
         [Fact]
+        public void Presets_with_an_empty_name_or_code_or_no_separator_still_load_in_both_windows()
+        {
+            String saved = Properties.Settings.Default.Scripts;
+            Properties.Settings.Default.Scripts = "||-ovc copy|||Bare|||Nothing||";
+            try
+            {
+                using (Mencoder_Script_Runner form = Started())
+                {
+                    Assert.Equal(new[] { "", "Bare", "Nothing" }, form.scripts_arr.Select(s => s.Name));
+                    Assert.Equal(new[] { "-ovc copy", "", "" }, form.scripts_arr.Select(s => s.Script_code));
+                    form.AddFilesToBatch(new[] { @"C:\v\one.avi" });
+                    form.BatchFiles.FocusedItem = form.BatchFiles.Items[0];
+                    object[] listed = null;
+                    OpenFocusedRow(form, change => listed = ((ComboBox)change.Controls["comboBox1"]).Items.Cast<object>().ToArray());
+                    Assert.Equal(new object[] { "", "Bare", "Nothing" }, listed);
+                }
+            }
+            finally { Properties.Settings.Default.Scripts = saved; }
+        }
+
+        [Fact]
         public void Run_encodes_each_row_into_its_named_avi_beside_the_input()
         {
             String folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
