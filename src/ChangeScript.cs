@@ -208,13 +208,13 @@ namespace MencoderCyrorioShell
                 // Empty parts are kept, so an empty name or code stays in its place; an entry
                 // without "||" has no code part and gets empty code.
                 String[] parts = str.Split(split, StringSplitOptions.None);
-                s.Name = parts[0].ToString();
-                s.Script_code = parts.Length > 1 ? parts[1].ToString() : "";
+                s.Name = parts[0];
+                s.Script_code = parts.Length > 1 ? parts[1] : "";
                 this.comboBox1.Items.Add(s.Name);
                 index++;
             }
             // Preselects the item's current script name, only when at least one script was loaded.
-            if (index > 0) { this.comboBox1.Text = this.txt_ScriptName.Text.ToString(); }
+            if (index > 0) { this.comboBox1.Text = this.txt_ScriptName.Text; }
         }
         private void comboBox1_DropDownClosed(object sender, EventArgs e)
         {
