@@ -78,12 +78,19 @@ namespace MencoderCyrorioShell.Tests
             }
         }
 
+        // Runs act with the Scripts setting set to value, then puts the saved setting back.
+        static void WithScripts(String value, Action act)
+        {
+            String saved = Properties.Settings.Default.Scripts;
+            Properties.Settings.Default.Scripts = value;
+            try { act(); }
+            finally { Properties.Settings.Default.Scripts = saved; }
+        }
+
         [Fact]
         public void Blank_setting_lists_no_preset_and_Ok_writes_the_boxes_back()
         {
-            String saved = Properties.Settings.Default.Scripts;
-            Properties.Settings.Default.Scripts = "";
-            try
+            WithScripts("", () =>
             {
                 using (Mencoder_Script_Runner form = Started())
                 {
@@ -102,16 +109,13 @@ namespace MencoderCyrorioShell.Tests
                     Assert.NotNull(combo);
                     Assert.Equal(new[] { "one", "MPEG-4", "-ovc copy", @"C:\v\one.avi" }, Row(form, 0));
                 }
-            }
-            finally { Properties.Settings.Default.Scripts = saved; }
+            });
         }
 
         [Fact]
         public void Presets_with_an_empty_name_or_code_or_no_separator_still_load_in_both_windows()
         {
-            String saved = Properties.Settings.Default.Scripts;
-            Properties.Settings.Default.Scripts = "||-ovc copy|||Bare|||Nothing||";
-            try
+            WithScripts("||-ovc copy|||Bare|||Nothing||", () =>
             {
                 using (Mencoder_Script_Runner form = Started())
                 {
@@ -123,8 +127,7 @@ namespace MencoderCyrorioShell.Tests
                     OpenFocusedRow(form, change => listed = ((ComboBox)change.Controls["comboBox1"]).Items.Cast<object>().ToArray());
                     Assert.Equal(new object[] { "", "Bare", "Nothing" }, listed);
                 }
-            }
-            finally { Properties.Settings.Default.Scripts = saved; }
+            });
         }
 
         [Fact]
